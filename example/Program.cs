@@ -39,7 +39,7 @@ while ((line = Console.ReadLine()) != null)
         else
             Engine.Frame(words.Select(Enum.Parse<KeyCode>).ToArray());
     }
-    catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is KeyNotFoundException)
+    catch (Exception e)
     {
         Console.WriteLine("? " + e.Message);
     }

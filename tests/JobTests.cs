@@ -112,8 +112,8 @@ public class JobTests
     public void SkullPicksTheStarter()
     {
         Play.Load("Game");
-        GOM skull = Play.Spin(KeyCode.Z);
-        Assert.Equal(1, skull.GetStart());
+        Play.Spin(KeyCode.Z);
+        Assert.Equal(1, Play.Get<GOM>("Skull").GetStart());
         Assert.NotNull(GameObject.Find("P1Start"));
         Assert.Null(GameObject.Find("P2Start"));
         Assert.NotNull(GameObject.Find("Wave"));
@@ -125,8 +125,7 @@ public class JobTests
     public void PicksGoToTheWaveAndFillTheIcons()
     {
         Play.Load("Game");
-        Play.Spin(KeyCode.Z);
-        TestWave wave = Play.Get<TestWave>("Wave");
+        TestWave wave = Play.Spin(KeyCode.Z);
         Play.Press(KeyCode.Q, KeyCode.W, KeyCode.I);
         Assert.Equal(5, wave.NumofSins);
         Assert.Equal(5, wave.NumofTriangle);
@@ -146,8 +145,7 @@ public class JobTests
     public void RoundTurnsHitsIntoAttackAndPassesTheTurn()
     {
         Play.Load("Game");
-        Play.Spin(KeyCode.Z);
-        TestWave wave = Play.Get<TestWave>("Wave");
+        TestWave wave = Play.Spin(KeyCode.Z);
         Play.Press(KeyCode.Q, KeyCode.Q, KeyCode.I, KeyCode.O);
         TextWriter stdout = System.Console.Out;
         StringWriter printed = new StringWriter();

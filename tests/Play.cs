@@ -31,16 +31,17 @@ static class Play
     }
 
     /// <summary>
-    /// Turns the skull with one key, once its lock is off, until it picks; then one frame more.
+    /// Turns the skull with one key, once its lock is off, until it picks; then one frame more,
+    /// which shows the wave.
     /// </summary>
-    public static GOM Spin(KeyCode key)
+    public static TestWave Spin(KeyCode key)
     {
         GOM skull = Get<GOM>("Skull");
         Engine.Wait(2.5f);
         for (int i = 0; i < 40 && !skull.completed; i++)
             Engine.Frame(key);
         Engine.Frame();
-        return skull;
+        return Get<TestWave>("Wave");
     }
 
     public static void Until(System.Func<bool> done)

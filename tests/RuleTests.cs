@@ -36,6 +36,9 @@ public class RuleTests
         health.SetHealth(1f);
         Engine.Wait(0.1f);
         Assert.Equal(Color.yellow, bar.color);
+        health.SetHealth(30f);
+        Engine.Wait(0.1f);
+        Assert.Equal(Color.green, bar.color);
         health.SetHealth(200f);
         Engine.Wait(0.1f);
         Assert.Equal(Color.green, bar.color);
@@ -46,8 +49,7 @@ public class RuleTests
     public void CalculateTurnsRatiosIntoAttackAndHealth()
     {
         Play.Load("Game");
-        Play.Spin(KeyCode.Z);
-        TestWave wave = Play.Get<TestWave>("Wave");
+        TestWave wave = Play.Spin(KeyCode.Z);
         HealthManager p1 = Play.Get<HealthManager>("P1Health");
         HealthManager p2 = Play.Get<HealthManager>("P2Health");
         p1.SetHealth(-50f);
@@ -98,8 +100,7 @@ public class RuleTests
     public void TapsHitNearMarkersCostNearMissesAndPassedMarkersAreMissed()
     {
         Play.Load("Game");
-        Play.Spin(KeyCode.Z);
-        TestWave wave = Play.Get<TestWave>("Wave");
+        TestWave wave = Play.Spin(KeyCode.Z);
         Play.Press(KeyCode.Q, KeyCode.Q);
         Play.Until(() => wave.hps[0].obj != null && Play.Distance(wave.hps[0].obj, wave) <= 1.2f);
         GameObject first = wave.hps[0].obj;
@@ -152,14 +153,14 @@ public class RuleTests
     public void TurnPassesOnceTheOtherPlayerIsReady()
     {
         Play.Load("Game");
-        Play.Spin(KeyCode.Z);
-        TestWave wave = Play.Get<TestWave>("Wave");
+        TestWave wave = Play.Spin(KeyCode.Z);
         Play.Press(KeyCode.Q, KeyCode.Q);
         Play.Turn(wave, false);
         Engine.Wait(1f);
         Assert.True(wave.Player1);
 
         float cursor = wave.cursor.transform.position.z;
+        float arrow = wave.cursor.transform.GetChild(0).eulerAngles.y;
         Play.Press(KeyCode.I, KeyCode.O);
         Play.Until(() => !wave.Player1);
         Assert.Equal(5, wave.NumofSins);
@@ -167,6 +168,6 @@ public class RuleTests
         Assert.Empty(wave.p2.choices);
         Engine.Wait(0.04f);
         Assert.Equal(cursor - 0.1f, wave.cursor.transform.position.z, 3);
-        Assert.Equal(0f, wave.cursor.transform.GetChild(0).eulerAngles.y, 3);
+        Assert.Equal(arrow - 180f, wave.cursor.transform.GetChild(0).eulerAngles.y, 3);
     }
 }
