@@ -36,9 +36,8 @@ public class LineChangeColor : MonoBehaviour
 
     void ChangeColor()
     {
-        // The int overload excludes the upper bound, so only indices 0 to 4 are used and slots 5
-        // and 6 are never shown.
-        randNum = Random.Range(0, 5);
+        // The int overload excludes the upper bound, so the length reaches every slot.
+        randNum = Random.Range(0, myColors.Length);
         myRend.material.color = myColors[randNum];
     }
 }

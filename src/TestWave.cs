@@ -67,6 +67,9 @@ public class TestWave : MonoBehaviour {
 
     public ValueHolder P1;
     public ValueHolder P2;
+    // Key-down holds for one frame, which can run no fixed step or several, so a press is kept
+    // here until the next fixed step takes it.
+    private bool spaceDown;
 
     // Use this for initialization
     void Start()
@@ -92,10 +95,16 @@ public class TestWave : MonoBehaviour {
         SwitchDirection();
     }
 
+    private void Update()
+    {
+        spaceDown |= Input.GetKeyDown(KeyCode.Space);
+    }
+
     private void FixedUpdate()
     {
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (spaceDown)
         {
+            spaceDown = false;
             TryHitSpot();
         }
 
@@ -303,10 +312,10 @@ public class TestWave : MonoBehaviour {
 
             // A round ends when only the last marker remains and it has passed the cursor. This
             // check runs every fixed step until the next shift removes that marker.
-            if(hps.Count == 1)
+            if(hps.Count == 1 && hps[0].obj != null)
             {
-                // hps[0].obj is dereferenced with no null check. A last marker that has not yet
-                // entered the line would have no object.
+                // A last marker that has not yet entered the line has no object and waits for
+                // one.
                 if (hps[0].obj.gameObject.GetComponent<HitSpotScript>().transform.position.z + 0.6f < cursor.transform.position.z)
                 {
                     Calculate();
@@ -327,7 +336,7 @@ public class TestWave : MonoBehaviour {
                 }
             }
 
-            if (hps.Count == 1)
+            if (hps.Count == 1 && hps[0].obj != null)
             {
                 if (hps[0].obj.gameObject.GetComponent<HitSpotScript>().transform.position.z - 0.6f > cursor.transform.position.z)
                 {
@@ -348,7 +357,7 @@ public class TestWave : MonoBehaviour {
         hs.Type = LineType.Sin;
         bool first = false;
         bool second = false;
-        bool third = false;
+        bool third = true;
         float t = 0;
 
         // The start marker uses - 1 so it lands on the vertex where the first sample enters. Later
@@ -359,9 +368,9 @@ public class TestWave : MonoBehaviour {
         {
             t += Time.deltaTime * sinSteepness;
             float val = Mathf.Sin(t);
-            // third re-arms after each extreme, so the zero band marks once after the start, once
-            // after the peak and once after the trough. That gives 5 markers in total, which
-            // matches the 5 in Calculate.
+            // third arms after each extreme, so the zero band marks once after the peak and once
+            // after the trough. With the start, peak and trough that gives 5 markers in total,
+            // which matches the 5 in Calculate.
             if (!third && val < 0.1f && val > -0.1f)
             {
                 hs.index = Commands.Count + numVerts;

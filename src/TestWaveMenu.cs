@@ -24,6 +24,9 @@ public class TestWaveMenu : MonoBehaviour {
     }
     public List<HitPoint> hps = new List<HitPoint>();
     public bool Player1 = true;
+    // Key-down holds for one frame, which can run no fixed step or several, so presses are kept
+    // here until the next fixed step takes them.
+    private bool spaceDown, alpha1Down, alpha2Down, alpha3Down;
 
     // Use this for initialization
     void Start()
@@ -45,32 +48,41 @@ public class TestWaveMenu : MonoBehaviour {
         }
     }
 
+    private void Update()
+    {
+        spaceDown |= Input.GetKeyDown(KeyCode.Space);
+        alpha1Down |= Input.GetKeyDown(KeyCode.Alpha1);
+        alpha2Down |= Input.GetKeyDown(KeyCode.Alpha2);
+        alpha3Down |= Input.GetKeyDown(KeyCode.Alpha3);
+    }
+
     /// <summary>
     /// Shapes from one key press are followed by the same speed-scaled gap of zeros that TestWave
     /// adds in DoWhiteSpace.
     /// </summary>
     private void FixedUpdate()
     {
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (spaceDown)
             SwitchDirection();
 
         bool comm = false;
 
-        if (Input.GetKeyDown(KeyCode.Alpha1))
+        if (alpha1Down)
         {
             Sin();
             comm = true;
         }
-        if (Input.GetKeyDown(KeyCode.Alpha2))
+        if (alpha2Down)
         {
             Triangle();
             comm = true;
         }
-        if (Input.GetKeyDown(KeyCode.Alpha3))
+        if (alpha3Down)
         {
             SawTooth();
             comm = true;
         }
+        spaceDown = alpha1Down = alpha2Down = alpha3Down = false;
 
 
         if (comm)
@@ -163,7 +175,7 @@ public class TestWaveMenu : MonoBehaviour {
         hs = new HitPoint();
         bool first = false;
         bool second = false;
-        bool third = false;
+        bool third = true;
         float t = 0;
 
         // The same marker placement as TestWave.Sin, but the peak threshold is 0.999, not 0.995.

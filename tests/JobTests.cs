@@ -53,19 +53,22 @@ public class JobTests
     {
         Play.Load("MainMenu");
         TestWaveMenu wave = Play.Get<TestWaveMenu>("MenuLine");
-        int queued = wave.Commands.Count;
         Play.Press(KeyCode.Alpha2);
-        // The triangle and its white space, moved on by one step; the frame's sine comes after.
+        int queued = wave.Commands.Count;
+        Engine.Frame();
+        // The next fixed step takes the press: the triangle and its white space, moved on by one
+        // step; the frame's sine comes after.
         float[] triangle = { 0f, 0.2f, 0.4f, 0.6f, 0.8f, 1f, 0.8f, 0.6f, 0.4f, 0.2f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f };
         Assert.Equal(triangle, wave.Commands.GetRange(queued - 1, 20).Select(v => (float)System.Math.Round(v, 3)));
         queued = wave.Commands.Count;
         Play.Press(KeyCode.Space);
+        Engine.Frame();
         Assert.False(wave.Player1);
-        Assert.Equal(queued + 32 - 1, wave.Commands.Count);
+        Assert.Equal(queued + 2 * (32 - 1), wave.Commands.Count);
 
         Material line = Play.Get<LineRenderer>("MenuLine").material;
         line.color = Color.white;
-        Engine.Wait(1.4f);
+        Engine.Wait(1.35f);
         Assert.Equal(Color.white, line.color);
         Engine.Wait(0.1f);
         Assert.NotEqual(Color.white, line.color);
@@ -158,6 +161,20 @@ public class JobTests
         Assert.Equal(100f - 40f, Play.Get<HealthManager>("P2Health").GetHealth());
         Play.Until(() => !wave.Player1);
         Assert.False(wave.Player1);
+
+        // A sine whose first sample already lies in the zero band still gets five markers.
+        int markers = wave.hps.Count;
+        wave.sinSteepness = 4f;
+        wave.Sin();
+        Assert.Equal(markers + 5, wave.hps.Count);
+
+        // A last marker still outside the line (a triangle's end, 160 samples on) stops no turn.
+        Play.Load("Game");
+        wave = Play.Spin(KeyCode.Z);
+        wave.triangleSteepness = 160;
+        Play.Press(KeyCode.W, KeyCode.W);
+        Play.Turn(wave, false);
+        Assert.Equal(0, wave.NumofTriangle);
     }
 
     [Fact]
