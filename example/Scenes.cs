@@ -176,7 +176,6 @@ public static class Scenes
 
         GameObject embers = Obj("Embers");
         Add<ParticleSystem>(embers);
-        Add<ParticleSystems>(embers);
         Add<IgnoreTimeScale>(embers);
         Add<DestroyAfterTime>(Obj("Smoke"), "time", 3f);
     }

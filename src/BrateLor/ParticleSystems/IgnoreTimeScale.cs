@@ -10,13 +10,13 @@ namespace BrateLor.ParticleSystems
     // Useful for something like an explosion in the background while the player is paused in a menu.
 
     [System.Serializable]
-    [RequireComponent(typeof(ParticleSystems))]
+    [RequireComponent(typeof(ParticleSystem))]
     public class IgnoreTimeScale : UnityEngine.MonoBehaviour
     {
         /// <summary>
         /// Cached in Start, so calling Update before Start has run would dereference null.
         /// </summary>
-        ParticleSystems particleSystems;
+        ParticleSystem particleSystem;
 
         void Awake()
         {
@@ -24,13 +24,13 @@ namespace BrateLor.ParticleSystems
 
         void Start()
         {
-            particleSystems = GetComponent<ParticleSystems>();
+            particleSystem = GetComponent<ParticleSystem>();
         }
 
         void Update()
         {
             // Steps the simulation by unscaled time, so it keeps moving while Time.timeScale is 0.
-            particleSystems.simulate(UnityEngine.Time.unscaledDeltaTime);
+            particleSystem.Simulate(UnityEngine.Time.unscaledDeltaTime, true, false);
         }
     }
 
