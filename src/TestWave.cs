@@ -138,8 +138,7 @@ public class TestWave : MonoBehaviour {
         }
         float y = Commands[0];
         Commands.RemoveAt(0);
-        Vector3 v = new Vector3(normalXPos[numVerts - 1], y, 0f);
-        lr.SetPosition(numVerts - 1, v);
+        lr.SetPosition(numVerts - 1, new Vector3(normalXPos[numVerts - 1], y, 0f));
 
 
         // hps is a list of structs, so each entry is copied, edited and written back at the end of
@@ -352,8 +351,7 @@ public class TestWave : MonoBehaviour {
     /// </summary>
     public void Sin()
     {
-        HitPoint hs;
-        hs = new HitPoint();
+        HitPoint hs = new HitPoint();
         hs.Type = LineType.Sin;
         bool first = false;
         bool second = false;
@@ -403,8 +401,7 @@ public class TestWave : MonoBehaviour {
     }
     public void Triangle()
     {
-        HitPoint hs;
-        hs = new HitPoint();
+        HitPoint hs = new HitPoint();
         hs.Type = LineType.Triangle;
         // triangleSteepness must be above 0. With 0, change becomes infinity and no samples are
         // queued.
@@ -433,8 +430,7 @@ public class TestWave : MonoBehaviour {
     }
     public void InvertedTriangle()
     {
-        HitPoint hs;
-        hs = new HitPoint();
+        HitPoint hs = new HitPoint();
         hs.Type = LineType.Triangle;
         int step = triangleSteepness;
         float change = 1f / step;
@@ -462,8 +458,7 @@ public class TestWave : MonoBehaviour {
     /// </summary>
     public void SawTooth()
     {
-        HitPoint hs;
-        hs = new HitPoint();
+        HitPoint hs = new HitPoint();
         hs.Type = LineType.SawTooth;
         int step = sawToothSteepness;
         float change = 1f / step;

@@ -120,8 +120,7 @@ public class TestWaveMenu : MonoBehaviour {
 
 
 
-        Vector3 v = new Vector3(normalXPos[numVerts - 1], y, 0f);
-        lr.SetPosition(numVerts - 1, v);
+        lr.SetPosition(numVerts - 1, new Vector3(normalXPos[numVerts - 1], y, 0f));
 
 
         // Entries are never removed, so this list grows with every shape queued.
@@ -171,8 +170,7 @@ public class TestWaveMenu : MonoBehaviour {
 
     public void Sin()
     {
-        HitPoint hs;
-        hs = new HitPoint();
+        HitPoint hs = new HitPoint();
         bool first = false;
         bool second = false;
         bool third = true;
@@ -212,8 +210,7 @@ public class TestWaveMenu : MonoBehaviour {
     }
     public void Triangle()
     {
-        HitPoint hs;
-        hs = new HitPoint();
+        HitPoint hs = new HitPoint();
         int step = triangleSteepness;
         float change = 1f / step;
         float nextNum = 0;
@@ -238,8 +235,7 @@ public class TestWaveMenu : MonoBehaviour {
     }
     public void InvertedTriangle()
     {
-        HitPoint hs;
-        hs = new HitPoint();
+        HitPoint hs = new HitPoint();
         int step = triangleSteepness;
         float change = 1f / step;
         float nextNum = 0;
@@ -262,8 +258,7 @@ public class TestWaveMenu : MonoBehaviour {
     }
     public void SawTooth()
     {
-        HitPoint hs;
-        hs = new HitPoint();
+        HitPoint hs = new HitPoint();
         int step = sawToothSteepness;
         float change = 1f / step;
         float nextNum = 0;
