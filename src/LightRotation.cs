@@ -53,8 +53,6 @@ public class LightRotation : MonoBehaviour
 
     void RotLeftState()
     {
-        float t = target.GetStartTime();
-        
         // Using Time.deltaTime as the lerp factor eases toward the target and never quite reaches
         // it.
         currentAngle = new Vector3(0, Mathf.LerpAngle(currentAngle.y, targetAngle.y, Time.deltaTime), 0);
@@ -73,8 +71,6 @@ public class LightRotation : MonoBehaviour
 
     void RotRightState()
     {
-        float t = target.GetEndTime();
-
         currentAngle = new Vector3(0, Mathf.LerpAngle(currentAngle.y, targetAngle.y, Time.deltaTime), 0);
 
         transform.eulerAngles = currentAngle;

@@ -45,8 +45,6 @@ public class WaveController : MonoBehaviour {
 
     private void Controller()
     {
-        Vector3 pos = GetComponent<LineRenderer>().GetPosition(numVerts / 2);
-        pos.z -= 0.1f;
         // test holds the sine of the current end height. It is the only output of this method.
         test = Mathf.Sin(Mathf.Sin(normalXPos[numVerts-1] * scale + totalTime));
     }
