@@ -22,8 +22,7 @@ public class TestWave : MonoBehaviour {
     public float sinSteepness;
     public float whiteSpaceMultiplier;
     /// <summary>
-    /// Marker counts per shape. Calculate divides by these same numbers (5, 3, 4) to turn hits into
-    /// ratios.
+    /// Marker counts per shape. Calculate divides by these counts to turn hits into ratios.
     /// </summary>
     public enum HitSpotCount
     {
@@ -368,7 +367,7 @@ public class TestWave : MonoBehaviour {
             float val = Mathf.Sin(t);
             // third arms after each extreme, so the zero band marks once after the peak and once
             // after the trough. With the start, peak and trough that gives 5 markers in total,
-            // which matches the 5 in Calculate.
+            // which matches HitSpotCount.Sin.
             if (!third && val < 0.1f && val > -0.1f)
             {
                 hs.index = Commands.Count + numVerts;
@@ -453,8 +452,8 @@ public class TestWave : MonoBehaviour {
         hps.Add(hs);
     }
     /// <summary>
-    /// A rising ramp, 10 flat samples, a falling ramp, then a 0. The four markers match the 4 in
-    /// Calculate.
+    /// A rising ramp, 10 flat samples, a falling ramp, then a 0. The four markers match
+    /// HitSpotCount.SawTooth.
     /// </summary>
     public void SawTooth()
     {
@@ -499,9 +498,9 @@ public class TestWave : MonoBehaviour {
     {
         // For example, 2 sines with 8 hits gives 8 / 10 = 0.8. Near-miss penalties can make this
         // negative.
-        SinsRatio = ((float)SucceededSins) / (5f * (float)NumofSins);
-        TriangleRatio = ((float)SucceededTriangle) / (3f * (float)NumofTriangle);
-        SawToothRatio = ((float)SucceededSawTooth) / (4f * (float)NumofSawTooth);
+        SinsRatio = SucceededSins / ((float)HitSpotCount.Sin * NumofSins);
+        TriangleRatio = SucceededTriangle / ((float)HitSpotCount.Triangle * NumofTriangle);
+        SawToothRatio = SucceededSawTooth / ((float)HitSpotCount.SawTooth * NumofSawTooth);
 
         if(Player1)
         {
