@@ -163,8 +163,8 @@ public class TestWave : MonoBehaviour {
             // shift removes it.
             if (hp.obj != null && hp.index > 0 && hp.index < numVerts)
             {
-                Vector3 vel = lr.GetPosition(hp.index);
-                hp.obj.transform.position = transform.localToWorldMatrix * new Vector4(vel.x, vel.y, vel.z, 1f);
+                Vector3 vertex = lr.GetPosition(hp.index);
+                hp.obj.transform.position = transform.localToWorldMatrix * new Vector4(vertex.x, vertex.y, vertex.z, 1f);
             }
             hps[i] = hp;
         }
